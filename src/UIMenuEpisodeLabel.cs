@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIMenuEpisodeLabel : MonoBehaviour {
+
+	public GameObject closedGO;
+	public Text title;
+	
+	public int myEspisodeNum;
+
+
+	/// <summary>
+	/// Picks this episode and opens its level list.
+	/// </summary>
+	public void Pressed()
+	{
+		UIMainMenu.instance.episodeNum = myEspisodeNum;
+		UIMainMenu.instance.ShowLevelsMenu();
+	}
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+
+class UnityAdsVideoPlay
+{
+    /// <summary>
+    /// Name of the ad placement to play.
+    /// </summary>
+    public string videoToPlay = "rewardedVideo";
+}

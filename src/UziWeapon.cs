@@ -1,0 +1,111 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UziWeapon : MonoBehaviour
+{
+    public Transform shotPoint;
+    public Transform shellDropPoint;
+    public GameObject bulletPrefab;
+    public GameObject shellPrefab;
+    public AudioClip fireSound;
+
+    public AudioSource source;
+
+    public float fireRate = 0.1f;
+
+    protected float autoaimDist = 30f;
+    public string[] effectedTags = new string[]{"Enemy"};
+
+    float accuarcy = 0.5f;
+
+    bool _fire; 
+
+    public GameObject y;
+
+    private void Awake()
+    {
+        y.SetActive(false);
+    }
+
+    protected Vector3 tv;
+    protected float _lastfireTime;
+
+
+    // Use this for initialization
+    void Start()
+    {
+        source.clip = fireSound;
+    }
+
+    void OnEnable()
+    {
+        // Holds fire for three fireRate periods after enabling, e.g. 0.3 s with the default 0.1.
+        _lastfireTime = Time.time + fireRate*2;
+    }
+
+    public float aimRotation;
+
+    // Update is called once per frame
+    void Update()
+    {
+        _fire = RunnerInput.input.GetButton("Fire1");
+
+        if (_lastfireTime + fireRate< Time.time)
+        { 
+            if (_fire) 
+            {
+                Fire();
+            }
+            else
+            {
+                // The muzzle object is only hidden once the cooldown has passed with fire
+                // released.
+                y.SetActive(false);
+            }
+        }
+    }
+
+    void Fire()
+    {
+        if (!gameObject.activeInHierarchy) return;
+
+        Transform sp = shotPoint.transform;
+
+        RaycastHit hit;
+        // Aims at an auto-aim target rather than straight along the barrel.
+        tv = GameController.AutoAim(sp.position, sp.forward, 15f, 90);
+        Vector3 camRot = Quaternion.LookRotation(GameController.gameController.cam.transform.forward).eulerAngles;
+        Vector3 aimRot = Quaternion.LookRotation(tv).eulerAngles;
+        aimRotation =Mathf.DeltaAngle(camRot.y, aimRot.y);
+
+        // Skips the shot when the target is more than 30 degrees right of where the camera faces;
+        // a negative angle always passes.
+        if (aimRotation > 30) return;
+
+        source.Play();
+
+        // The aim direction is jittered by up to accuarcy degrees per axis.
+        StartCoroutine(CreateBullet(sp.position + Quaternion.Euler(Random.insideUnitSphere * accuarcy) * tv));
+
+        _lastfireTime = Time.time;
+    }
+
+    IEnumerator CreateBullet(Vector3 aimPoint)
+    {
+        Vector3 point = shotPoint.transform.position;
+
+        // Spawns an ejected shell at the drop point facing the drop point's forward.
+        GameObject bullet = (GameObject) Instantiate(shellPrefab, Vector3.zero, Quaternion.identity);
+        bullet.transform.position = shellDropPoint.position;
+        bullet.transform.LookAt(shellDropPoint.position + shellDropPoint.forward);
+
+        GameObject obj = (GameObject)Instantiate(bulletPrefab, Vector3.zero, Quaternion.identity);
+        obj.transform.position = point;
+        obj.transform.LookAt(aimPoint);
+        Collider collider = obj.GetComponent<Collider>();
+        y.SetActive(true);
+
+        yield break;
+    }
+}
