@@ -14,6 +14,7 @@ public class GameUI : BaseUI
 	public Menu options;
 	public Menu online;
 	public Menu dev_online;
+	public UILabel money;
 	
 	public static GameUI ui;
 	
@@ -53,8 +54,7 @@ public class GameUI : BaseUI
 	
 	public void refresh()
 	{
-
-		
+		money.text = OH.oh.money.ToString();
 	}
 	
 }

@@ -14,14 +14,13 @@ public class LockButton : MonoBehaviour
 	internal bool showunlock;
 	
 	/// <summary>
-	/// The getter always returns false whatever was set; the setter only updates visuals and
-	/// clickability.
+	/// The setter also updates visuals and clickability.
 	/// </summary>
 	public bool locked
 	{
 		get 
 		{
-			return false;
+			return _locked;
 		}
 		set 
 		{

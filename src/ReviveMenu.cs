@@ -80,9 +80,7 @@ public class ReviveMenu : Menu
             label.text = Localization.Get("NO BALL!");
         }
 
-        // Strictly greater, so having exactly skipPrice coins does not count as affording the
-        // skip.
-        bool skipForMoney = OH.oh.money > OH.oh.skipPrice;
+        bool skipForMoney = OH.oh.money >= OH.oh.skipPrice;
         bool skipForVideo = !skipForMoney && OH.oh.nextVideoTime < OH.oh.currentTime && Advertisement.IsReady(videoType);
         bool passed = OH.oh.maxLevel >= GameController.levelid;
         skip.isEnabled = passed || skipForMoney || skipForVideo;

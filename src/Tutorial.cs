@@ -23,11 +23,13 @@ public class Tutorial : MonoBehaviour
         {
             // Only levels 1 and 2 have a hint; steps needs at least two entries.
             StartCoroutine(PlayScene(steps[0], 5.0f));
+            PlayerPrefs.SetInt("_tutorial", level);
         }
 
         if (Application.loadedLevelName == "Test_2")
         {
             StartCoroutine(PlayScene(steps[1], 5.0f));
+            PlayerPrefs.SetInt("_tutorial", level);
         }
 	}
 

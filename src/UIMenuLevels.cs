@@ -52,8 +52,7 @@ public class UIMenuLevels : MonoBehaviour {
             float pp = PlayerPrefs.GetFloat("levelScore" + (levelCount +1).ToString());
 
 			levels[i].stars[0].sprite = pp > 0.3f ? UIMainMenu.instance.fullStar : UIMainMenu.instance.emptyStar;
-			// The middle star needs 0.7 here but 0.6 on the end and restart screens.
-			levels[i].stars[1].sprite = pp > 0.7f ? UIMainMenu.instance.fullStar : UIMainMenu.instance.emptyStar;
+			levels[i].stars[1].sprite = pp > 0.6f ? UIMainMenu.instance.fullStar : UIMainMenu.instance.emptyStar;
 			levels[i].stars[2].sprite = pp > 0.9f ? UIMainMenu.instance.fullStar : UIMainMenu.instance.emptyStar;
 		}
 	}

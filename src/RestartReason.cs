@@ -1,0 +1,8 @@
+public enum RestartReason
+{
+	money,
+	enemy,
+	obstacle,
+	sideOut,
+	noball
+}
