@@ -26,8 +26,9 @@ public static class Host
 	{
 		string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (word.Length == 0) return;
-		GameObject target = word.Length > 1 ? Find(word[1]) : null;
-		if (word.Length > 1 && new[] { "click", "set", "look", "move" }.Contains(word[0]) && target == null)
+		bool path = new[] { "click", "set", "look", "move" }.Contains(word[0]);
+		GameObject target = path ? Find(word[1]) : null;
+		if (path && target == null)
 		{
 			Console.WriteLine("No active object at " + word[1]);
 			return;
