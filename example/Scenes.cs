@@ -47,15 +47,15 @@ public static class Scenes
 		return label;
 	}
 
-	static UISprite[] Stars(Transform parent)
+	static T[] Stars<T>(Transform parent) where T : Component
 	{
-		return Enumerable.Range(1, 3).Select(i => Add<UISprite>("Star" + i, parent)).ToArray();
+		return Enumerable.Range(1, 3).Select(i => Add<T>("Star" + i, parent)).ToArray();
 	}
 
 	static UIButton Button(string name, Transform parent, EventDelegate.Callback onClick)
 	{
 		UIButton button = Add<UIButton>(name, parent);
-		if (onClick != null) button.onClick.Add(new EventDelegate(onClick));
+		button.onClick.Add(new EventDelegate(onClick));
 		return button;
 	}
 
@@ -98,7 +98,7 @@ public static class Scenes
 		UIButton button = Add<UIButton>("LevelButton", assets.transform);
 		Label("Number", button.transform);
 		LockButton lockButton = Lock(button);
-		lockButton.starts = Stars(button.transform);
+		lockButton.starts = Stars<UISprite>(button.transform);
 		lockButton.unlocker = Node("Unlock", button.transform);
 		Label("Price", lockButton.unlocker.transform);
 		levelButton = button.gameObject;
@@ -234,7 +234,7 @@ public static class Scenes
 
 		ReviveMenu revive = Menu<ReviveMenu>("Revive", root);
 		revive.label = Label("Reason", revive.transform);
-		revive.stars = Stars(revive.transform);
+		revive.stars = Stars<UISprite>(revive.transform);
 		revive.skip = Button("Skip", revive.transform, revive.onSkip);
 		revive.coins = Add<UISprite>("Coins", revive.skip.transform).gameObject;
 		revive.video = Node("Video", revive.skip.transform);
@@ -244,7 +244,7 @@ public static class Scenes
 
 		EndGameMenu end = Menu<EndGameMenu>("EndGame", root);
 		end.money = Label("Gold", end.transform);
-		end.stars = Stars(end.transform);
+		end.stars = Stars<UISprite>(end.transform);
 		end.con = Button("Next", end.transform, end.onNext);
 		end.nextX2Btn = Button("NextX2", end.transform, end.onNextReward);
 		end.nextX2Btn.gameObject.AddComponent<Animator>();
@@ -264,7 +264,7 @@ public static class Scenes
 		HUD hud = Add<HUD>("HUD", null);
 		hud.live = Label("Lives", hud.transform);
 		hud.money = Label("Coins", hud.transform);
-		hud.starts = Stars(hud.transform);
+		hud.starts = Stars<UISprite>(hud.transform);
 
 		if (level > 20) Add<BuyFullGame>("BuyFullGame", null);
 	}
@@ -276,11 +276,6 @@ public static class Scenes
 		Text t = Add<Text>(name, parent);
 		t.text = text;
 		return t;
-	}
-
-	static Image[] Images(Transform parent)
-	{
-		return Enumerable.Range(1, 3).Select(i => Add<Image>("Star" + i, parent)).ToArray();
 	}
 
 	static GameObject ButtonVR(string name, Transform parent, float x, float y, UnityEngine.Events.UnityAction onClick)
@@ -338,7 +333,7 @@ public static class Scenes
 		UIMenuLevelLabel label = Add<UIMenuLevelLabel>("LevelLabel", levels.transform, active: false);
 		label.title = Text("Title", label.transform);
 		label.closedGO = Closed(label.transform);
-		label.stars = Images(label.transform);
+		label.stars = Stars<Image>(label.transform);
 		ButtonVR("Button", label.transform, 0, 0, label.Pressed);
 		levels.levelLabelExample = label.gameObject;
 		menu.levelsMenu = levels.gameObject;
@@ -353,7 +348,7 @@ public static class Scenes
 		UIEndGame end = Menu<UIEndGame>("EndGame", ui.transform);
 		end.title = Text("Title", end.transform, "WELL DONE");
 		end.goldText = Text("Gold", end.transform);
-		end.stars = Images(end.transform);
+		end.stars = Stars<Image>(end.transform);
 		end.fullStar = new Sprite { name = "star_full" };
 		end.emptyStar = new Sprite { name = "star_empty" };
 		end.firstButtonText = Text("Text", ButtonVR("First", end.transform, -1, -1, end.FirstButtonPressed).transform, "NEXT LEVEL");
@@ -362,7 +357,7 @@ public static class Scenes
 
 		UIRestart restart = Menu<UIRestart>("Restart", ui.transform);
 		restart.title = Text("Title", restart.transform);
-		restart.stars = Images(restart.transform);
+		restart.stars = Stars<Image>(restart.transform);
 		restart.fullStar = end.fullStar;
 		restart.emptyStar = end.emptyStar;
 		ButtonVR("Restart", restart.transform, -1, -1, restart.PressedRestart);

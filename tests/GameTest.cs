@@ -49,6 +49,14 @@ public abstract class GameTest
 	protected static bool Enabled(string path) { return Host.Find(path).GetComponent<UIButton>().isEnabled; }
 	protected static float PlayerZ() { return Host.Find("Player").transform.position.z; }
 
+	/// <summary>
+	/// Puts the enemy or the obstacle just ahead of the player, who runs into it.
+	/// </summary>
+	protected static void RunInto(string name)
+	{
+		Run("move " + name + " 0 0 " + (PlayerZ() + 1.5f), "wait 0.5");
+	}
+
 	protected static void PlayLevel(int level)
 	{
 		OH.oh.playLevel(level);

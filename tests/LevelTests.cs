@@ -76,7 +76,7 @@ public class LevelTests : GameTest
 		Begin(money: 100);
 		OH.oh.nextVideoTime = 100;
 		PlayLevel(1);
-		Run("move Enemy 0 0 2", "wait 0.5");
+		RunInto("Enemy");
 		Assert.True(Shown("PlayUI/Revive/Skip/Coins"));
 		Assert.True(Enabled("PlayUI/Revive/Skip"));
 
@@ -85,7 +85,7 @@ public class LevelTests : GameTest
 		Begin(money: 50);
 		OH.oh.nextVideoTime = 2;
 		PlayLevel(1);
-		Run("move Enemy 0 0 2", "wait 0.5");
+		RunInto("Enemy");
 		Assert.True(Shown("PlayUI/Revive/Skip/Video"));
 		Assert.False(Enabled("PlayUI/Revive/Skip"));
 		Run("wait 2");
@@ -96,7 +96,7 @@ public class LevelTests : GameTest
 		// A passed level skips for free.
 		Begin(levelDone: 1, money: 50);
 		PlayLevel(1);
-		Run("move Enemy 0 0 2", "wait 0.5");
+		RunInto("Enemy");
 		Assert.False(Shown("PlayUI/Revive/Skip/Coins") || Shown("PlayUI/Revive/Skip/Video"));
 		Run("click PlayUI/Revive/Skip");
 		Assert.Equal(50, OH.oh.money);
@@ -109,15 +109,15 @@ public class LevelTests : GameTest
 		Begin();
 		PlayLevel(1);
 		OH.oh.numRestart = 5;
-		Run("move Enemy 0 0 2", "wait 0.5");
+		RunInto("Enemy");
 		Assert.Contains("Ad shown: video", Log("click PlayUI/Revive/Restart"));
 
 		OH.oh.numRestart = 16;
-		Run("move Obstacle 0 0 " + (PlayerZ() + 1), "wait 0.5");
+		RunInto("Obstacle");
 		Assert.DoesNotContain("Ad shown", Log("click PlayUI/Revive/Restart"));
 
 		OH.oh.numRestart = 30;
-		Run("move Enemy 0 0 " + (PlayerZ() + 1), "wait 0.5");
+		RunInto("Enemy");
 		Assert.Contains("Ad shown: rewardedVideo", Log("click PlayUI/Revive/Restart"));
 		Assert.False(Shown("PlayUI/Revive"));
 
@@ -209,7 +209,7 @@ public class LevelTests : GameTest
 		Assert.True(GameController.gameController.playerScript.hasBall);
 
 		// Stopped by the enemy, the player runs again once it is gone.
-		Run("move Enemy 0 0 " + (PlayerZ() + 1), "wait 0.5");
+		RunInto("Enemy");
 		float z = PlayerZ();
 		Object.Destroy(Host.Find("Enemy"));
 		Run("wait 0.5");

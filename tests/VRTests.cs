@@ -44,7 +44,7 @@ public class VRTests : GameTest
 		Run("click Player/UIGameplay/EndGame/First");
 		Assert.Equal("Test_2", Application.loadedLevelName);
 
-		Run("move Enemy 0 0 2", "wait 0.5");
+		RunInto("Enemy");
 		Assert.Equal("STOPPED BY DEFENDER", Text("Player/UIGameplay/Restart/Title"));
 		Assert.Equal("star_empty", Star("Player/UIGameplay/Restart/Star1"));
 		Run("click Player/UIGameplay/Restart/Restart");
@@ -55,7 +55,8 @@ public class VRTests : GameTest
 		Assert.Equal("RETRY", Text("Player/UIGameplay/EndGame/First/Text"));
 		Run("click Player/UIGameplay/EndGame/First");
 		Assert.Equal(2, OH.oh.numRestart);
-		Run("move Obstacle 0 0 2", "wait 0.5", "click Player/UIGameplay/Restart/Menu");
+		RunInto("Obstacle");
+		Run("click Player/UIGameplay/Restart/Menu");
 		Assert.Equal("MainMenuVR", Application.loadedLevelName);
 	}
 
