@@ -114,6 +114,7 @@ public class MenuTests : GameTest
 		Assert.False(Shown("GameUI/PlayLevel/Grid/Round2/Lock"));
 		Assert.Equal("100", Label("GameUI/PlayLevel/Grid/Round3/Unlock/Price"));
 		Assert.True(Shown("GameUI/PlayLevel/Grid/Round4/Lock"));
+		Assert.False(Shown("GameUI/PlayLevel/Grid/Round4/Number"));
 
 		Run("click GameUI/PlayLevel/Grid/Round3");
 		Assert.Equal("Test_4", Application.loadedLevelName);
