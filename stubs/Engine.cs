@@ -300,7 +300,7 @@ namespace UnityEngine
 	{
 		static Dictionary<string, object> prefs;
 
-		static string FilePath { get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "unity3d", "runner", "prefs"); } }
+		static string FilePath { get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "unity3d", "runner", "prefs"); } }
 
 		static Dictionary<string, object> Prefs
 		{
