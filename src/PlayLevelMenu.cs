@@ -73,7 +73,7 @@ public class PlayLevelMenu : Menu
 			lockedButton.showunlock = curLevel == lvlsCnt + 1;
 			if (lockedButton.showunlock)
 			{
-				lockedButton.unlocker.GetComponentInChildren<UILabel>().text = OH.oh.skipPrice.ToString();
+				lockedButton.unlocker.GetComponentInChildren<UILabel>(true).text = OH.oh.skipPrice.ToString();
 			}			
 			// Locked when past progress, when the previous score is below the pass threshold, or
 			// when the scene is missing.

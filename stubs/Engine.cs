@@ -310,7 +310,7 @@ namespace UnityEngine
 				prefs = new Dictionary<string, object>();
 				if (File.Exists(FilePath))
 					foreach (string[] p in File.ReadAllLines(FilePath).Select(l => l.Split('\t')))
-						prefs[p[0]] = p[1] == "i" ? int.Parse(p[2]) : float.Parse(p[2], CultureInfo.InvariantCulture);
+						prefs[p[0]] = p[1] == "i" ? (object)int.Parse(p[2]) : float.Parse(p[2], CultureInfo.InvariantCulture);
 				return prefs;
 			}
 		}

@@ -96,9 +96,10 @@ public class MenuTests : GameTest
 
 		Run("click GameUI/Play/Episode3");
 		Assert.True(Shown("GameUI/Play"));
-		Run("click GameUI/Play/Episode2");
+		Run("click GameUI/Play/Episode1", "click GameUI/Back", "click GameUI/Play/Episode2");
 		Assert.Equal("Episode 2: League", Label("GameUI/PlayLevel/Title"));
 		Assert.Equal("1", Label("GameUI/PlayLevel/Grid/Round0/Number"));
+		Assert.Equal("100", Label("GameUI/PlayLevel/Grid/Round1/Unlock/Price"));
 	}
 
 	[Fact]
