@@ -24,7 +24,7 @@ public class BankMenu : Menu
 	/// </summary>
 	void Timer()
 	{		
-		if (timeAds.gameObject.activeSelf)
+		if (timeAds.gameObject.activeInHierarchy)
 		{
 			// Clamped at zero so an elapsed wait never shows a negative time; for example left =
 			// 75 shows "01:15".

@@ -35,7 +35,7 @@ public class ReviveMenu : Menu
 
     void Timer()
     {
-        if (video.activeSelf)
+        if (video.activeInHierarchy)
         {
             // Seconds left until a video may be offered again, clamped so a past deadline shows
             // 00:00 instead of a negative time.

@@ -9,7 +9,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using UnityEngine.Advertisements;
 
 namespace UnityEngine
@@ -148,7 +147,8 @@ namespace UnityEngine
 			}
 			if (m == null || c.destroyed) return;
 			try { m.Invoke(c, m.GetParameters().Length == 0 ? null : args); }
-			catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+			// As in Unity, an exception in a script is logged and the frame goes on.
+			catch (TargetInvocationException e) { Debug.Log(e.InnerException); }
 		}
 
 		internal static void Schedule(MonoBehaviour owner, string method, float time, float repeat)
