@@ -1,5 +1,6 @@
 using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using Xunit;
 
 public class LevelTests : GameTest
@@ -90,7 +91,11 @@ public class LevelTests : GameTest
 		Assert.False(Enabled("PlayUI/Revive/Skip"));
 		Run("wait 2");
 		Assert.True(Enabled("PlayUI/Revive/Skip"));
+		Engine.adResult = ShowResult.Skipped;
 		Assert.Contains("Ad shown: rewardedVideo", Log("click PlayUI/Revive/Skip"));
+		Assert.Equal("Test_1", Application.loadedLevelName);
+		Engine.adResult = ShowResult.Finished;
+		Run("click PlayUI/Revive/Skip");
 		Assert.Equal("Test_2", Application.loadedLevelName);
 
 		// A passed level skips for free.
