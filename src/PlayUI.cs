@@ -80,7 +80,7 @@ public class PlayUI : BaseUI, IUIGameplay
 				// facing.
 				Vector3 fromTargetDir = _nearestBall.transform.position - (player.transform.position + player.transform.up);
 				Vector3 toThisDir = player.transform.forward; 
-				Quaternion diff = Quaternion.LookRotation(toThisDir) * Quaternion.LookRotation(fromTargetDir);
+				Quaternion diff = Quaternion.Inverse(Quaternion.LookRotation(toThisDir)) * Quaternion.LookRotation(fromTargetDir);
 				navigator.transform.localRotation = diff;
 				navigator.gameObject.SetActive(true);
 			}

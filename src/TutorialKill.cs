@@ -24,9 +24,9 @@ public class TutorialKill : MonoBehaviour
 			else
 			if (_noBalltime < Time.time)
 			{
-				// This branch is reached on every frame after the delay while the ball is missing,
-				// since the timer is never reset.
+				// Resetting the timer arms a new delay the next time the ball is missing.
 				GameController.gameController.playerScript.GiveBall(BallType.BALL, false);
+				_noBalltime = 0;
 			}
 		}
 	}

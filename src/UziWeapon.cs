@@ -79,9 +79,9 @@ public class UziWeapon : MonoBehaviour
         Vector3 aimRot = Quaternion.LookRotation(tv).eulerAngles;
         aimRotation =Mathf.DeltaAngle(camRot.y, aimRot.y);
 
-        // Skips the shot when the target is more than 30 degrees right of where the camera faces;
-        // a negative angle always passes.
-        if (aimRotation > 30) return;
+        // Skips the shot when the target is more than 30 degrees either side of where the camera
+        // faces.
+        if (Mathf.Abs(aimRotation) > 30) return;
 
         source.Play();
 

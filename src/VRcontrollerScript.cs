@@ -209,6 +209,7 @@ public class VRcontrollerScript : MonoBehaviour {
 					if (timerPressButton>1.5f)
 					{
 						timestartPress = Time.time;
+						timerPressButton = 0;
 						return true;
 					}
 				}

@@ -185,6 +185,10 @@ public class LevelTests : GameTest
 		PlayLevel(1);
 		Run("move Ball 5 1 0", "wait 0.1");
 		Assert.InRange(Host.Find("PlayUI/Navigator").transform.localRotation.eulerAngles.y, 80, 110);
+		// Turned towards the ball, the player sees the arrow point straight ahead.
+		Host.Find("Player").transform.rotation = Quaternion.Euler(new Vector3(0, 90, 0));
+		Run("move Ball 20 1 " + PlayerZ(), "wait 0.1");
+		Assert.InRange(Mathf.DeltaAngle(0, Host.Find("PlayUI/Navigator").transform.localRotation.eulerAngles.y), -5, 5);
 		Run("move Ball 0 0 " + PlayerZ(), "wait 0.6");
 		Assert.False(Shown("PlayUI/Navigator"));
 	}

@@ -79,6 +79,11 @@ public class VRTests : GameTest
 		Assert.True(Vector3.Angle(pointer.transform.forward, Host.Find(Episode + "0").transform.position - pointer.transform.position) < 1);
 		Run("hold Mouse0 0.1");
 		Assert.True(Shown("UIMainMenu/Levels"));
+
+		// A gaze resting on a button lets the action go a second after its dwell.
+		Host.Find(Level + "0/Button").GetComponent<Button>().onClick = new UnityEngine.Events.UnityEvent();
+		Run("look " + Level + "0", "wait 8");
+		Assert.False(pointer.uiInteractive.buttonState);
 	}
 
 	[Fact]
