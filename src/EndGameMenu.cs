@@ -26,9 +26,9 @@ public class EndGameMenu : Menu
 		int lvl = GameController.levelid;
 		// If the next level scene cannot load this was the last level, so the "GAME OVER" text is
 		// used.
-		bool res = SceneManager_GetSceneByName("Test_" + (lvl + 1));
+		bool hasNextLevel = CanLoadLevel("Test_" + (lvl + 1));
 		
-		if (!res)
+		if (!hasNextLevel)
 		{
 			key = "GAME OVER";
 		}
@@ -46,12 +46,12 @@ public class EndGameMenu : Menu
 		
 		// Continuing needs a next level and a score above the pass threshold; doubling also needs
 		// a ready ad and an elapsed cooldown.
-		con.isEnabled = res && pp > OH.oh.SuccessPercent;
+		con.isEnabled = hasNextLevel && pp > OH.oh.SuccessPercent;
 		nextX2Btn.isEnabled = con.isEnabled && Advertisement.IsReady(videoType) && OH.oh.nextVideoTime < OH.oh.currentTime;		
 		nextX2Btn.GetComponentInChildren<Animator>().enabled = nextX2Btn.isEnabled;
 	}
 	
-	private bool SceneManager_GetSceneByName(string name)
+	private bool CanLoadLevel(string name)
 	{
 		return Application.CanStreamedLevelBeLoaded(name);
 	}

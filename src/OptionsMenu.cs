@@ -10,7 +10,7 @@ public class OptionsMenu : Menu
 	public UIToggle music;
 	public UIToggle sound;
 	
-	private bool _ingnoreValidate = true;
+	private bool _ignoreValidate = true;
 	
 	// Use this for initialization
 	void Start () 
@@ -35,7 +35,7 @@ public class OptionsMenu : Menu
 	{
 		// Blocks onValidate while widgets are set, since setting their values can fire change
 		// callbacks mid-update.
-		_ingnoreValidate = true;
+		_ignoreValidate = true;
 		
 		// The slider stores (sens - 1) / mouseSensMax; onValidate reverses it, so with max 9 a
 		// value of 0.5 gives 5.5.
@@ -47,7 +47,7 @@ public class OptionsMenu : Menu
 		music.value = OH.oh.playMusic;
 		sound.value = OH.oh.playSound;
 		
-		_ingnoreValidate = false;
+		_ignoreValidate = false;
 		// Applied once after all widgets are in sync so stored state matches the widgets.
 		onValidate();
 	}
@@ -55,7 +55,7 @@ public class OptionsMenu : Menu
 	public void onValidate()
 	{
 		// Each setting is written only when it differs, avoiding redundant PlayerPrefs writes.
-		if (_ingnoreValidate) return;
+		if (_ignoreValidate) return;
 				
 		if (Screen.fullScreen != fullscreen.value)
 		{
@@ -69,21 +69,21 @@ public class OptionsMenu : Menu
 			PlayerPrefs.SetInt("gfx.value", gfx.value ? 1 : 0);
 		}
 		
-		float mouse_sens = 1 + OH.oh.mouseSensMax * mouse.value; 
-		if (OH.oh.mouseSens != mouse_sens)
+		float mouseSens = 1 + OH.oh.mouseSensMax * mouse.value; 
+		if (OH.oh.mouseSens != mouseSens)
 		{
-			OH.oh.mouseSens = mouse_sens;
-			PlayerPrefs.SetFloat("mouseSens", mouse_sens);
+			OH.oh.mouseSens = mouseSens;
+			PlayerPrefs.SetFloat("mouseSens", mouseSens);
 		}
 		
 		// The slider position converts back to a level index, which must be within
 		// QualitySettings.names.
-		int curqwality = (int)(quality.value*(quality.numberOfSteps-1));
-		if (QualitySettings.GetQualityLevel() != curqwality)
+		int curQuality = (int)(quality.value*(quality.numberOfSteps-1));
+		if (QualitySettings.GetQualityLevel() != curQuality)
 		{
-			QualitySettings.SetQualityLevel(curqwality, true);
-			Debug.Log(QualitySettings.names[curqwality]);
-			PlayerPrefs.SetInt("quality", curqwality);
+			QualitySettings.SetQualityLevel(curQuality, true);
+			Debug.Log(QualitySettings.names[curQuality]);
+			PlayerPrefs.SetInt("quality", curQuality);
 		}
 		
 		if (OH.oh.playMusic != music.value)

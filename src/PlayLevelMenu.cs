@@ -31,7 +31,7 @@ public class PlayLevelMenu : Menu
 	// Use this for initialization
 	void Start () 
 	{
-		SHowUp();
+		ShowUp();
 	}
 
 	public static string[] starSprite = new string[]
@@ -44,7 +44,7 @@ public class PlayLevelMenu : Menu
 	/// Redraws level buttons for the current episode; buttons must exist for every index below
 	/// mapsInEpizode.
 	/// </summary>
-	void SHowUp()
+	void ShowUp()
 	{
 		if (buttons == null || buttons.Length == 0)
 		{
@@ -112,10 +112,10 @@ public class PlayLevelMenu : Menu
 		
 	void OnEnable()
 	{
-		SHowUp();
+		ShowUp();
 	}
 	
-	public void Epizeode(int epizode)
+	public void Epizode(int epizode)
 	{
 		_epizode = epizode;		
 	}

@@ -22,13 +22,13 @@ public class PlayMenu : Menu
 		// The fourth episode button is always hidden, so at least four must be assigned.
 		epizodes[3].gameObject.SetActive(false);
 		
-		int MAPS_IN_EPIZODE = ((PlayLevelMenu)GameUI.ui.playLevel).mapsInEpizode;
+		int mapsInEpizode = ((PlayLevelMenu)GameUI.ui.playLevel).mapsInEpizode;
 		
 		// Integer division already floors; maxLevel 45 with 20 maps gives episode index 2.
-		int last = Mathf.RoundToInt(OH.oh.maxLevel/MAPS_IN_EPIZODE);
+		int last = Mathf.RoundToInt(OH.oh.maxLevel/mapsInEpizode);
 		for(int i=0;i<epizodes.Length;i++)
 		{
-			int startEpizodeLevel = i * MAPS_IN_EPIZODE + 1;
+			int startEpizodeLevel = i * mapsInEpizode + 1;
 			epizodes[i].GetComponent<LockButton>().locked = i > last || !Application.CanStreamedLevelBeLoaded("Test_" + startEpizodeLevel);
 		}
 	}
@@ -38,7 +38,7 @@ public class PlayMenu : Menu
 		UIButton bt = UIButton.current;
 		int index = System.Array.IndexOf(epizodes, bt);
 			
-		((PlayLevelMenu)GameUI.ui.playLevel).GetComponent<PlayLevelMenu>().Epizeode(index);
+		((PlayLevelMenu)GameUI.ui.playLevel).GetComponent<PlayLevelMenu>().Epizode(index);
 		GameUI.ui.open(GameUI.ui.playLevel);
 	}
 }

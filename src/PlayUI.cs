@@ -78,9 +78,9 @@ public class PlayUI : BaseUI, IUIGameplay
 			{				
 				// Aims from one unit above the player towards the ball, relative to the player's
 				// facing.
-				Vector3 fromTargetDir = _nearestBall.transform.position - (player.transform.position + player.transform.up);
-				Vector3 toThisDir = player.transform.forward; 
-				Quaternion diff = Quaternion.Inverse(Quaternion.LookRotation(toThisDir)) * Quaternion.LookRotation(fromTargetDir);
+				Vector3 targetDir = _nearestBall.transform.position - (player.transform.position + player.transform.up);
+				Vector3 playerDir = player.transform.forward; 
+				Quaternion diff = Quaternion.Inverse(Quaternion.LookRotation(playerDir)) * Quaternion.LookRotation(targetDir);
 				navigator.transform.localRotation = diff;
 				navigator.gameObject.SetActive(true);
 			}

@@ -23,7 +23,7 @@ public class RunnerInput : MonoBehaviour
 	/// <summary>
 	/// Shows the first count controls only.
 	/// </summary>
-	public void HideConrols(int count)
+	public void HideControls(int count)
 	{
 		for (int i = 0; i < controls.Length; i++)
 		{
@@ -34,7 +34,7 @@ public class RunnerInput : MonoBehaviour
 	/// <summary>
 	/// Marks control number (1-based); 0 marks none.
 	/// </summary>
-	public void MarkConrols(int number)
+	public void MarkControls(int number)
 	{
 		for (int i = 0; i < marks.Length; i++)
 		{

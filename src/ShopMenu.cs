@@ -63,14 +63,14 @@ public class ShopMenu : Menu
 
         bool hasModel = OH.oh.HaveModel(index);
         // Owned models show Use, except the one already in use, which shows neither button.
-        bool bayB = !hasModel;
+        bool showBuy = !hasModel;
 
         if (OH.oh.playerModel == index) hasModel = false;
 
         useButton.gameObject.SetActive(hasModel);
-        buyButton.gameObject.SetActive(bayB);
+        buyButton.gameObject.SetActive(showBuy);
 
-        if (bayB)
+        if (showBuy)
         {
             buyButton.GetComponentInChildren<UILabel>().text = OH.oh.shop[index].price.ToString();
         }

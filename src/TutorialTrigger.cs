@@ -22,32 +22,32 @@ public class TutorialTrigger : MonoBehaviour
 			return;			
 		}
 		
-		// Each event pairs a HideConrols argument with a MarkConrols argument; the enum order does
+		// Each event pairs a HideControls argument with a MarkControls argument; the enum order does
 		// not match these values, so keep the pairs as written when adding entries.
 		switch (eventId)
 		{
 		case EventType.DEFAULT:
 			{
-				RunnerInput.input.HideConrols(3);
-				RunnerInput.input.MarkConrols(0);
+				RunnerInput.input.HideControls(3);
+				RunnerInput.input.MarkControls(0);
 			}
 			break;
 		case EventType.SHOWJUMP:
 			{
-				RunnerInput.input.HideConrols(1);
-				RunnerInput.input.MarkConrols(1);
+				RunnerInput.input.HideControls(1);
+				RunnerInput.input.MarkControls(1);
 			}
 			break;
 		case EventType.SHOWALLMARKTHROW:
 			{
-				RunnerInput.input.HideConrols(3);
-				RunnerInput.input.MarkConrols(2);
+				RunnerInput.input.HideControls(3);
+				RunnerInput.input.MarkControls(2);
 			}
 			break;
 		case EventType.SHOWTHROW:
 			{
-				RunnerInput.input.HideConrols(2);
-				RunnerInput.input.MarkConrols(2);
+				RunnerInput.input.HideControls(2);
+				RunnerInput.input.MarkControls(2);
 			}
 			break;
 		}

@@ -6,7 +6,7 @@ public class UIMenuEpisodeLabel : MonoBehaviour {
 	public GameObject closedGO;
 	public Text title;
 	
-	public int myEspisodeNum;
+	public int myEpisodeNum;
 
 
 	/// <summary>
@@ -14,7 +14,7 @@ public class UIMenuEpisodeLabel : MonoBehaviour {
 	/// </summary>
 	public void Pressed()
 	{
-		UIMainMenu.instance.episodeNum = myEspisodeNum;
+		UIMainMenu.instance.episodeNum = myEpisodeNum;
 		UIMainMenu.instance.ShowLevelsMenu();
 	}
 

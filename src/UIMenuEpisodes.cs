@@ -38,7 +38,7 @@ public class UIMenuEpisodes : MonoBehaviour
 		for (int i = 0;i < episodes.Length;i++)
 		{
 			episodes[i].title.text = "Episode " + (i+1);
-			episodes[i].myEspisodeNum = i;
+			episodes[i].myEpisodeNum = i;
 			if ( i> maxEpisode)
 			{
 				episodes[i].closedGO.SetActive(true);

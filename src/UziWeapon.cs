@@ -17,7 +17,7 @@ public class UziWeapon : MonoBehaviour
     protected float autoaimDist = 30f;
     public string[] effectedTags = new string[]{"Enemy"};
 
-    float accuarcy = 0.5f;
+    float accuracy = 0.5f;
 
     bool _fire; 
 
@@ -28,7 +28,7 @@ public class UziWeapon : MonoBehaviour
         y.SetActive(false);
     }
 
-    protected Vector3 tv;
+    protected Vector3 aimDir;
     protected float _lastfireTime;
 
 
@@ -74,9 +74,9 @@ public class UziWeapon : MonoBehaviour
 
         RaycastHit hit;
         // Aims at an auto-aim target rather than straight along the barrel.
-        tv = GameController.AutoAim(sp.position, sp.forward, 15f, 90);
+        aimDir = GameController.AutoAim(sp.position, sp.forward, 15f, 90);
         Vector3 camRot = Quaternion.LookRotation(GameController.gameController.cam.transform.forward).eulerAngles;
-        Vector3 aimRot = Quaternion.LookRotation(tv).eulerAngles;
+        Vector3 aimRot = Quaternion.LookRotation(aimDir).eulerAngles;
         aimRotation =Mathf.DeltaAngle(camRot.y, aimRot.y);
 
         // Skips the shot when the target is more than 30 degrees either side of where the camera
@@ -85,8 +85,8 @@ public class UziWeapon : MonoBehaviour
 
         source.Play();
 
-        // The aim direction is jittered by up to accuarcy degrees per axis.
-        StartCoroutine(CreateBullet(sp.position + Quaternion.Euler(Random.insideUnitSphere * accuarcy) * tv));
+        // The aim direction is jittered by up to accuracy degrees per axis.
+        StartCoroutine(CreateBullet(sp.position + Quaternion.Euler(Random.insideUnitSphere * accuracy) * aimDir));
 
         _lastfireTime = Time.time;
     }
@@ -96,14 +96,14 @@ public class UziWeapon : MonoBehaviour
         Vector3 point = shotPoint.transform.position;
 
         // Spawns an ejected shell at the drop point facing the drop point's forward.
-        GameObject bullet = (GameObject) Instantiate(shellPrefab, Vector3.zero, Quaternion.identity);
-        bullet.transform.position = shellDropPoint.position;
-        bullet.transform.LookAt(shellDropPoint.position + shellDropPoint.forward);
+        GameObject shell = (GameObject) Instantiate(shellPrefab, Vector3.zero, Quaternion.identity);
+        shell.transform.position = shellDropPoint.position;
+        shell.transform.LookAt(shellDropPoint.position + shellDropPoint.forward);
 
-        GameObject obj = (GameObject)Instantiate(bulletPrefab, Vector3.zero, Quaternion.identity);
-        obj.transform.position = point;
-        obj.transform.LookAt(aimPoint);
-        Collider collider = obj.GetComponent<Collider>();
+        GameObject bullet = (GameObject)Instantiate(bulletPrefab, Vector3.zero, Quaternion.identity);
+        bullet.transform.position = point;
+        bullet.transform.LookAt(aimPoint);
+        Collider collider = bullet.GetComponent<Collider>();
         y.SetActive(true);
 
         yield break;
