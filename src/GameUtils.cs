@@ -26,8 +26,8 @@ public class GameUtils{
     public static string GetMD5(string input)
     {
         // Use input string to calculate MD5 hash
-        MD5 md5 = System.Security.Cryptography.MD5.Create();
-        byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(input);
+        MD5 md5 = MD5.Create();
+        byte[] inputBytes = Encoding.UTF8.GetBytes(input);
         byte[] hashBytes = md5.ComputeHash(inputBytes);
 
         // Convert the byte array to hexadecimal string

@@ -48,7 +48,7 @@ public class HUD : MonoBehaviour
 			
 			// Fraction of the level's coins collected; with initialCoins at 0 this division gives
 			// infinity or NaN.
-			float gained = (float)GameController.gameController.money / (float)GameController.gameController.initialCoins;			
+			float gained = (float)GameController.gameController.money / GameController.gameController.initialCoins;			
 			starts[0].spriteName = PlayLevelMenu.starSprite[gained > 0 ? 1 : 0]; 
 			starts[1].spriteName = PlayLevelMenu.starSprite[gained > succ ? 1 : 0]; 
 			starts[2].spriteName = PlayLevelMenu.starSprite[gained > succ2 ? 1 : 0]; 

@@ -43,7 +43,7 @@ public class OptionsMenu : Menu
 		gfx.value = OH.oh.gfx;
 		fullscreen.value = Screen.fullScreen;
 		// Maps the quality level to a slider step; with 6 steps level 3 gives 0.6.
-		quality.value = (float)QualitySettings.GetQualityLevel()/(float)(quality.numberOfSteps-1);
+		quality.value = (float)QualitySettings.GetQualityLevel()/(quality.numberOfSteps-1);
 		music.value = OH.oh.playMusic;
 		sound.value = OH.oh.playSound;
 		

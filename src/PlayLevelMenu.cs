@@ -54,7 +54,7 @@ public class PlayLevelMenu : Menu
 		
 		// lvlsCnt is the highest unlocked level index; only the one right after it offers the paid
 		// unlock.
-		int lvlsCnt = Mathf.RoundToInt(OH.oh.maxLevel);
+		int lvlsCnt = OH.oh.maxLevel;
 		// succ carries the previous level's score; 1 lets the first button pass the score check.
 		float succ = 1;
 		int nextLevel = OH.oh.maxLevel;

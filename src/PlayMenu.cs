@@ -24,8 +24,8 @@ public class PlayMenu : Menu
 		
 		int mapsInEpizode = ((PlayLevelMenu)GameUI.ui.playLevel).mapsInEpizode;
 		
-		// Integer division already floors; maxLevel 45 with 20 maps gives episode index 2.
-		int last = Mathf.RoundToInt(OH.oh.maxLevel/mapsInEpizode);
+		// Integer division floors; maxLevel 45 with 20 maps gives episode index 2.
+		int last = OH.oh.maxLevel/mapsInEpizode;
 		for(int i=0;i<epizodes.Length;i++)
 		{
 			int startEpizodeLevel = i * mapsInEpizode + 1;
@@ -38,7 +38,7 @@ public class PlayMenu : Menu
 		UIButton bt = UIButton.current;
 		int index = System.Array.IndexOf(epizodes, bt);
 			
-		((PlayLevelMenu)GameUI.ui.playLevel).GetComponent<PlayLevelMenu>().Epizode(index);
+		((PlayLevelMenu)GameUI.ui.playLevel).Epizode(index);
 		GameUI.ui.open(GameUI.ui.playLevel);
 	}
 }

@@ -82,13 +82,13 @@ public class PlayUI : BaseUI, IUIGameplay
 				Vector3 playerDir = player.transform.forward; 
 				Quaternion diff = Quaternion.Inverse(Quaternion.LookRotation(playerDir)) * Quaternion.LookRotation(targetDir);
 				navigator.transform.localRotation = diff;
-				navigator.gameObject.SetActive(true);
+				navigator.SetActive(true);
 			}
 		}
 		else
 		{
 			// The arrow hides once the level is complete or the player holds a ball.
-			navigator.gameObject.SetActive(false);
+			navigator.SetActive(false);
 		}
 
 	}

@@ -40,10 +40,9 @@ public class RateUsMenu : Menu
 	{
 		// The flag is set only by rating, so closing shows the prompt again at the next level.
 		OH.rateus = true;		
-		string ev = "rate";
 				
 		Dictionary<string, object> d = new Dictionary<string, object>();
 		d.Add("v", v);
-		Analytics.CustomEvent(ev, d);
+		Analytics.CustomEvent("rate", d);
 	}
 }

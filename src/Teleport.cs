@@ -24,10 +24,10 @@ public class Teleport : MonoBehaviour
 		}
 		
 		// The root is moved, not the collider itself, so the whole player hierarchy lands on dst.
-		other.transform.root.transform.position = dst.position;
+		other.transform.root.position = dst.position;
 		
 		if (rotate)
-			GameController.gameController.cam.LookRotate(dst.transform.rotation.eulerAngles.y);
+			GameController.gameController.cam.LookRotate(dst.rotation.eulerAngles.y);
 		
 		if(fireSound)
 		{

@@ -36,8 +36,7 @@ public class Tutorial : MonoBehaviour
     IEnumerator PlayScene(GameObject obj, float delay)
     {
         obj.SetActive(true);
-        // Always waits 5 seconds; the delay parameter is not used.
-        yield return new WaitForSeconds(5.0f);
+        yield return new WaitForSeconds(delay);
         obj.SetActive(false);
     }
 	

@@ -32,9 +32,9 @@ public class UIMenuEpisodes : MonoBehaviour
 
 	void Init()
 	{
-		// 15 levels per episode; integer division happens before rounding, e.g. maxLevel 31
+		// 15 levels per episode; integer division floors, e.g. maxLevel 31
 		// unlocks episodes 0 to 2.
-		int maxEpisode = Mathf.RoundToInt(OH.oh.maxLevel/15);
+		int maxEpisode = OH.oh.maxLevel/15;
 		for (int i = 0;i < episodes.Length;i++)
 		{
 			episodes[i].title.text = "Episode " + (i+1);

@@ -33,7 +33,7 @@ public class UIMenuLevels : MonoBehaviour {
 
 	void Init()
 	{
-		int maxLevel = Mathf.RoundToInt(OH.oh.maxLevel );
+		int maxLevel = OH.oh.maxLevel;
 		for (int i= 0 ;i < levels.Length;i++)
 		{
 			// Zero-based global index; a slot is open when it is no higher than maxLevel, and its

@@ -70,11 +70,8 @@ public class UziWeapon : MonoBehaviour
     {
         if (!gameObject.activeInHierarchy) return;
 
-        Transform sp = shotPoint.transform;
-
-        RaycastHit hit;
         // Aims at an auto-aim target rather than straight along the barrel.
-        aimDir = GameController.AutoAim(sp.position, sp.forward, 15f, 90);
+        aimDir = GameController.AutoAim(shotPoint.position, shotPoint.forward, 15f, 90);
         Vector3 camRot = Quaternion.LookRotation(GameController.gameController.cam.transform.forward).eulerAngles;
         Vector3 aimRot = Quaternion.LookRotation(aimDir).eulerAngles;
         aimRotation =Mathf.DeltaAngle(camRot.y, aimRot.y);
@@ -86,14 +83,14 @@ public class UziWeapon : MonoBehaviour
         source.Play();
 
         // The aim direction is jittered by up to accuracy degrees per axis.
-        StartCoroutine(CreateBullet(sp.position + Quaternion.Euler(Random.insideUnitSphere * accuracy) * aimDir));
+        StartCoroutine(CreateBullet(shotPoint.position + Quaternion.Euler(Random.insideUnitSphere * accuracy) * aimDir));
 
         _lastfireTime = Time.time;
     }
 
     IEnumerator CreateBullet(Vector3 aimPoint)
     {
-        Vector3 point = shotPoint.transform.position;
+        Vector3 point = shotPoint.position;
 
         // Spawns an ejected shell at the drop point facing the drop point's forward.
         GameObject shell = (GameObject) Instantiate(shellPrefab, Vector3.zero, Quaternion.identity);
@@ -103,7 +100,6 @@ public class UziWeapon : MonoBehaviour
         GameObject bullet = (GameObject)Instantiate(bulletPrefab, Vector3.zero, Quaternion.identity);
         bullet.transform.position = point;
         bullet.transform.LookAt(aimPoint);
-        Collider collider = bullet.GetComponent<Collider>();
         y.SetActive(true);
 
         yield break;
